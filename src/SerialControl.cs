@@ -51,7 +51,6 @@ namespace FENVITRO
                 serialPort1.RtsEnable   = true;
                 serialPort1.DtrEnable   = true;
                 serialPort1.NewLine     = "\r\n";
-                serialPort1.DiscardNull = false;
                 serialPort1.WriteTimeout = 500;
                 serialPort1.ReadTimeout = 300;
                 serialPort1.ReadBufferSize = 32;
