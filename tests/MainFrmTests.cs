@@ -16,10 +16,10 @@ namespace FENVITRO.Tests
                 frm.Show();
                 Assert.StartsWith("GENIETIME Updater ", frm.Text);
                 Assert.NotNull(frm.BackgroundImage);
-                Assert.Equal("No", Form.Get<ColumnHeader>(frm, "columnHeader1").Text);
-                Assert.Equal("Country", Form.Get<ColumnHeader>(frm, "columnHeader2").Text);
-                Assert.Equal("Language", Form.Get<Label>(frm, "labelLanguageChange").Text);
-                PictureBox update = Form.Get<PictureBox>(frm, "pictureBoxUpdateButton");
+                Assert.Equal("No", FormParts.Get<ColumnHeader>(frm, "columnHeader1").Text);
+                Assert.Equal("Country", FormParts.Get<ColumnHeader>(frm, "columnHeader2").Text);
+                Assert.Equal("Language", FormParts.Get<Label>(frm, "labelLanguageChange").Text);
+                PictureBox update = FormParts.Get<PictureBox>(frm, "pictureBoxUpdateButton");
                 Assert.False(update.Enabled);
                 Assert.NotNull(update.BackgroundImage);
             }
@@ -31,14 +31,14 @@ namespace FENVITRO.Tests
             using (MainFrm frm = new MainFrm())
             {
                 frm.Show();
-                ColumnHeader country = Form.Get<ColumnHeader>(frm, "columnHeader2");
+                ColumnHeader country = FormParts.Get<ColumnHeader>(frm, "columnHeader2");
 
                 Answer("radioButtonKorean", "buttonOK");
-                Form.Call(frm, "labelLanguageChange_Click", frm, EventArgs.Empty);
+                FormParts.Call(frm, "labelLanguageChange_Click", frm, EventArgs.Empty);
                 Assert.Equal("국가", country.Text);
 
                 Answer("radioButtonEnglish", "buttonCancel");
-                Form.Call(frm, "labelLanguageChange_Click", frm, EventArgs.Empty);
+                FormParts.Call(frm, "labelLanguageChange_Click", frm, EventArgs.Empty);
                 Assert.Equal("국가", country.Text);
             }
         }
@@ -55,8 +55,8 @@ namespace FENVITRO.Tests
                 if (dialog != null)
                 {
                     timer.Dispose();
-                    Form.Get<RadioButton>(dialog, choice).Checked = true;
-                    Form.Get<Button>(dialog, button).PerformClick();
+                    FormParts.Get<RadioButton>(dialog, choice).Checked = true;
+                    FormParts.Get<Button>(dialog, button).PerformClick();
                 }
             };
             timer.Start();
@@ -68,16 +68,16 @@ namespace FENVITRO.Tests
             using (MainFrm frm = new MainFrm())
             {
                 frm.Show();
-                Assert.True((bool)Form.Call(frm, "loadGNIFile", Form.Map(Form.Clubs)));
+                Assert.True((bool)FormParts.Call(frm, "loadGNIFile", FormParts.Map(FormParts.Clubs)));
 
-                ListView list = Form.Get<ListView>(frm, "listView1");
+                ListView list = FormParts.Get<ListView>(frm, "listView1");
                 Assert.Equal(new[] { "2", "Japan", "Tokyo Club" },
                     list.Items[1].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
-                Assert.Equal("Test map", Form.Get<Label>(frm, "labelTitle").Text);
-                Assert.Equal("2015year 26weeks (2club)", Form.Get<Label>(frm, "labelInfo").Text);
+                Assert.Equal("Test map", FormParts.Get<Label>(frm, "labelTitle").Text);
+                Assert.Equal("2015year 26weeks (2club)", FormParts.Get<Label>(frm, "labelInfo").Text);
 
-                Form.Get<TextBox>(frm, "textBoxClubname").Text = "Tok";
-                Form.Call(frm, "pictureBoxClubSearch_Click", frm, EventArgs.Empty);
+                FormParts.Get<TextBox>(frm, "textBoxClubname").Text = "Tok";
+                FormParts.Call(frm, "pictureBoxClubSearch_Click", frm, EventArgs.Empty);
                 Assert.Equal("2", list.SelectedItems.Cast<ListViewItem>().Single().Text);
             }
         }
@@ -86,13 +86,13 @@ namespace FENVITRO.Tests
         public void LoadMapRefusesWhatIsNotAMapAndKeepsTheMapBefore()
         {
             GniFileInfo map = Common.GetInstance().Gnifileinfo;
-            Assert.True(map.LoadGNIFile(Form.Map(Form.Clubs)));
+            Assert.True(map.LoadGNIFile(FormParts.Map(FormParts.Clubs)));
 
             string plain = Path.GetTempFileName();
-            File.WriteAllText(plain, Form.Clubs);
+            File.WriteAllText(plain, FormParts.Clubs);
             Assert.False(map.LoadGNIFile(plain));
-            Assert.False(map.LoadGNIFile(Form.Map("not xml")));
-            Assert.False(map.LoadGNIFile(Form.Map(Form.Clubs.Replace("Dataset", "Other"))));
+            Assert.False(map.LoadGNIFile(FormParts.Map("not xml")));
+            Assert.False(map.LoadGNIFile(FormParts.Map(FormParts.Clubs.Replace("Dataset", "Other"))));
             Assert.Equal("Test map", map.Name);
             Assert.Equal(2, map.Club_count);
         }

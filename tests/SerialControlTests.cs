@@ -22,16 +22,16 @@ namespace FENVITRO.Tests
             using (MainFrm frm = new MainFrm())
             {
                 frm.Show();
-                Form.Call(frm, "initComport", "COM1", 19200, 8, "One", "None", "None");
+                FormParts.Call(frm, "initComport", "COM1", 19200, 8, "One", "None", "None");
                 SerialControl serialcontrol = new SerialControl(common.Comport);
-                Form.Set(frm, "serialcontrol", serialcontrol);
+                FormParts.Set(frm, "serialcontrol", serialcontrol);
                 Assert.True(serialcontrol.Start(Environment.GetEnvironmentVariable("PORT")));
                 serialcontrol.SendByte(DefineClass.PACKET_SEARCH);
                 Assert.True(common.device.isConnectDevice);
 
                 serialcontrol.SendByte("24240401");
-                Assert.Equal(0, Form.Call(frm, "processSend", 0, course));
-                Assert.Equal(0, Form.Call(frm, "processSend", 10240, hole));
+                Assert.Equal(0, FormParts.Call(frm, "processSend", 0, course));
+                Assert.Equal(0, FormParts.Call(frm, "processSend", 10240, hole));
                 serialcontrol.SendByte("24240501");
                 serialcontrol.close();
             }

@@ -10,7 +10,7 @@ namespace FENVITRO.Tests
     /// <summary>
     /// Reaches the forms' controls and handlers, which the designer code keeps private.
     /// </summary>
-    static class Form
+    static class FormParts
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
