@@ -28,15 +28,17 @@ namespace FENVITRO
 
 		public static bool ToGZip(Stream BaseStream, string FilePath)
 		{
-			FileStream fileStream = File.OpenWrite(FilePath);
+			FileStream fileStream = File.Create(FilePath);
 			ToGZip(BaseStream, fileStream);
 			return true;
 		}
 
 		public static bool ToGunZip(Stream BaseStream, string FilePath)
 		{
-			FileStream fileStream = File.OpenWrite(FilePath);
-			ToGunZip(BaseStream, fileStream);
+			using (FileStream fileStream = File.Create(FilePath))
+			{
+				ToGunZip(BaseStream, fileStream);
+			}
 			return true;
 		}
 

@@ -107,7 +107,7 @@ namespace FENVITRO
 		/// LRC, then a data frame "242403" + data + LRC. For a 1300-character string the chunks are
 		/// 512, 512 and 276 characters, sent at addresses 0x00000000, 0x00000100 and 0x00000200
 		/// with sizes 0x0100, 0x0100 and 0x008A. A nonzero result from either frame is returned at
-		/// once; otherwise the result is 0.
+		/// once, and an exception gives 3; otherwise the result is 0.
 		/// </summary>
 		private int processSend(int address, string source_string){
 
@@ -178,6 +178,7 @@ namespace FENVITRO
 			    
 			}catch(Exception ex){
 				common.LogSystemWrite(this.GetType().ToString(), ex.ToString());		        
+				return 3;
 			}
 				
 			return 0;	//정상처리됨.

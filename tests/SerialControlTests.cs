@@ -34,6 +34,10 @@ namespace FENVITRO.Tests
                 Assert.Equal(0, FormParts.Call(frm, "processSend", 10240, hole));
                 serialcontrol.SendByte("24240501");
                 serialcontrol.close();
+
+                // Closing the window during an update drops the port: the next chunk fails.
+                FormParts.Set(frm, "serialcontrol", null);
+                Assert.Equal(3, FormParts.Call(frm, "processSend", 0, course));
             }
 
             byte[] memory = File.ReadAllBytes(Environment.GetEnvironmentVariable("DUMP"));
