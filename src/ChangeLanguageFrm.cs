@@ -115,11 +115,11 @@ namespace FENVITRO
 			// Anything other than Korean falls back to en-US.
 			if(radioButtonKorean.Checked)
 			{
-				LanguageSelected = Languages.GetLanguageCulture("ko-KR");
+				LanguageSelected = Languages.GetLanguageCulture(Languages.KOREAN);
 			}
 			else
 			{
-				LanguageSelected = Languages.GetLanguageCulture("en-US");
+				LanguageSelected = Languages.GetLanguageCulture(Languages.ENGLISH);
 			}
 
 			// Cancel leaves LanguageSelected at the value passed to the constructor.
@@ -133,7 +133,7 @@ namespace FENVITRO
 			// Only the exact name "ko-KR" selects Korean; every other culture shows English.
 			switch(LanguageSelected.Name)
 			{
-				case "ko-KR":
+				case Languages.KOREAN:
 					radioButtonKorean.Checked = true;
 					break;
 				default:

@@ -133,7 +133,7 @@ namespace FENVITRO
 			        
 			        // With exactly 512 characters left, the false branch is taken but still gives
 			        // 512, so every chunk is 1 to 512 characters long.
-			        int tmpsize = ((indexpos + 512 )< source_string.Length ? 512 : (source_string.Length - indexpos));
+			        int tmpsize = ((indexpos + DefineClass.PACKET_SIZE )< source_string.Length ? DefineClass.PACKET_SIZE : (source_string.Length - indexpos));
 			        
 			        common.LogSystemWrite(this.GetType().ToString(), string.Format("size (int) {0} - HEX {0:X}", tmpsize/2));
 			        
@@ -147,7 +147,7 @@ namespace FENVITRO
 			        
 			        
 			        	// send data request...
-				        int rtn = serialcontrol.SendByte("242402" + cmdline + getCRC(cmdline) );
+				        int rtn = serialcontrol.SendByte(DefineClass.PACKET_HEADER_SEND + cmdline + getCRC(cmdline) );
 
 			        	//send data...
 				        if (rtn == 0){
@@ -157,7 +157,7 @@ namespace FENVITRO
 					        common.LastSendSize = tmpsend.Length/2;
 					        common.LastPhase = 1;
 				        
-					        rtn = serialcontrol.SendByte("242403" + tmpsend + getCRC(tmpsend) );
+					        rtn = serialcontrol.SendByte(DefineClass.PACKET_DATA_SEND + tmpsend + getCRC(tmpsend) );
 					        if ( rtn == 0 ){
 					            indexpos = indexpos + tmpsize;
 					            // The address counts bytes while indexpos counts hex characters,
@@ -237,7 +237,7 @@ namespace FENVITRO
 		  	                      string.Format("[0x{0}] {1}steps", string.Format("{0:X}", common.LastAddress).PadLeft(8, '0'), common.LastPhase ) );
 		  	System.Windows.Forms.MessageBox.Show(
 			    errormsg,
-			    "GENIETIME",
+			    DefineClass.PROGRAMNAME,
 			    System.Windows.Forms.MessageBoxButtons.OK,
 			    System.Windows.Forms.MessageBoxIcon.Asterisk,
 			    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -309,7 +309,7 @@ namespace FENVITRO
 						if (common.Gnifileinfo.Comment.Length > 0){
 							System.Windows.Forms.MessageBox.Show(
 							    common.Gnifileinfo.Comment,
-							    "GENIETIME",
+							    DefineClass.PROGRAMNAME,
 							    System.Windows.Forms.MessageBoxButtons.OK,
 							    System.Windows.Forms.MessageBoxIcon.Asterisk,
 							    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -322,7 +322,7 @@ namespace FENVITRO
 						labelMemo.Text = string.Format( Resources.Lang.msg_not_validmap + " [{0}] ", openFileDialog1.FileName);
 						System.Windows.Forms.MessageBox.Show(
 							labelMemo.Text,
-							"GENIETIME",
+							DefineClass.PROGRAMNAME,
 							System.Windows.Forms.MessageBoxButtons.OK,
 							System.Windows.Forms.MessageBoxIcon.Hand,
 							System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -411,7 +411,7 @@ namespace FENVITRO
 			    {
 					System.Windows.Forms.MessageBox.Show(
 					    Resources.Lang.msg_no_serialport,
-					    "GENIETIME",
+					    DefineClass.PROGRAMNAME,
 					    System.Windows.Forms.MessageBoxButtons.OK,
 					    System.Windows.Forms.MessageBoxIcon.Exclamation,
 					    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -435,7 +435,7 @@ namespace FENVITRO
 					{
 						// "242401" is the probe frame. The flag checked right after it decides
 						// whether this port stays open.
-						serialcontrol.SendByte("242401");
+						serialcontrol.SendByte(DefineClass.PACKET_SEARCH);
 					}
 					else{
 						//error.....
@@ -443,7 +443,7 @@ namespace FENVITRO
 					
 						System.Windows.Forms.MessageBox.Show(
 						    Resources.Lang.msg_fail_connect_serialport,
-						    "GENIETIME",
+						    DefineClass.PROGRAMNAME,
 						    System.Windows.Forms.MessageBoxButtons.OK,
 						    System.Windows.Forms.MessageBoxIcon.Exclamation,
 						    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -473,7 +473,7 @@ namespace FENVITRO
 
 					if (System.Windows.Forms.MessageBox.Show(
 					    labelMemo.Text + Resources.Lang.msg_is_newversion,
-					    "GENIETIME",
+					    DefineClass.PROGRAMNAME,
 					    System.Windows.Forms.MessageBoxButtons.YesNo,
 					    System.Windows.Forms.MessageBoxIcon.Asterisk,
 					    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -486,7 +486,7 @@ namespace FENVITRO
 				else{
 					System.Windows.Forms.MessageBox.Show(
 					    Resources.Lang.msg_first_find_device,
-					    "GENIETIME",
+					    DefineClass.PROGRAMNAME,
 					    System.Windows.Forms.MessageBoxButtons.OK,
 					    System.Windows.Forms.MessageBoxIcon.Asterisk,
 					    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -542,7 +542,7 @@ namespace FENVITRO
 					//오류
 					System.Windows.Forms.MessageBox.Show(
 					    Resources.Lang.msg_close_serialport,
-					    "GENIETIME",
+					    DefineClass.PROGRAMNAME,
 					    System.Windows.Forms.MessageBoxButtons.OK,
 					    System.Windows.Forms.MessageBoxIcon.Asterisk,
 					    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -554,7 +554,7 @@ namespace FENVITRO
 			catch(Exception ex){
 				System.Windows.Forms.MessageBox.Show(
 				    "ERROR : " + ex.ToString(),
-				    "GENIETIME",
+				    DefineClass.PROGRAMNAME,
 				    System.Windows.Forms.MessageBoxButtons.OK,
 				    System.Windows.Forms.MessageBoxIcon.Asterisk,
 				    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -596,7 +596,7 @@ namespace FENVITRO
 					else{
 						System.Windows.Forms.MessageBox.Show(
 						    Resources.Lang.msg_fail_finding_club,
-						    "GENIETIME",
+						    DefineClass.PROGRAMNAME,
 						    System.Windows.Forms.MessageBoxButtons.OK,
 						    System.Windows.Forms.MessageBoxIcon.Exclamation,
 						    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -608,7 +608,7 @@ namespace FENVITRO
 					//리스트에 클럽이 없음
 					System.Windows.Forms.MessageBox.Show(
 					    Resources.Lang.msg_no_clubname,
-					    "GENIETIME",
+					    DefineClass.PROGRAMNAME,
 					    System.Windows.Forms.MessageBoxButtons.OK,
 					    System.Windows.Forms.MessageBoxIcon.Exclamation,
 					    System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -620,7 +620,7 @@ namespace FENVITRO
 				//입력값 없음
 				System.Windows.Forms.MessageBox.Show(
 				    Resources.Lang.msg_input_clubname,
-				    "GENIETIME",
+				    DefineClass.PROGRAMNAME,
 				    System.Windows.Forms.MessageBoxButtons.OK,
 				    System.Windows.Forms.MessageBoxIcon.Exclamation,
 				    System.Windows.Forms.MessageBoxDefaultButton.Button1,
