@@ -92,10 +92,7 @@ namespace FENVITRO
 		/// </summary>
 		private static UInt16 BigToLittle(UInt16 bigNumber)
 		{
-			byte[] data = new byte[2];
-			
-			
-			data = System.BitConverter.GetBytes(bigNumber);
+			byte[] data = System.BitConverter.GetBytes(bigNumber);
 			System.Array.Reverse(data);
 			
 			return System.BitConverter.ToUInt16(data, 0);
@@ -518,7 +515,7 @@ namespace FENVITRO
 						// Course data starts at device address 0 and hole data at 10240 (0x2800),
 						// so course data beyond 10240 bytes (20480 hex characters) reaches the
 						// hole region.
-						rtn = processSend( 0, common.Gnifileinfo.Course.ToString().ToString() );
+						rtn = processSend( 0, common.Gnifileinfo.Course );
 						if ( rtn != 0){
 							getErrorMessage(rtn);
 							
@@ -526,7 +523,7 @@ namespace FENVITRO
 						}
 						
 						labelMemo.Text = Resources.Lang.msg_hole_update;
-						rtn = processSend( 10240 , common.Gnifileinfo.Hole.ToString() );
+						rtn = processSend( 10240 , common.Gnifileinfo.Hole );
 						if (rtn != 0){
 							getErrorMessage(rtn);
 							return;

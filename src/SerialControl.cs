@@ -171,7 +171,6 @@ namespace FENVITRO
             /// </summary>
             public bool Start(String portname)
             {
-                bool flag = true;
                 try
                 {
                     if (serialPort1 != null && !serialPort1.IsOpen)
