@@ -425,10 +425,10 @@ namespace FENVITRO
 				serialcontrol = new SerialControl(common.Comport);
 				serialcontrol.IsSerialSending = false;
 			    
-			    foreach (string Name in PortList)
+			    foreach (string portName in PortList)
 			    {
 					
-					if (serialcontrol.Start(Name))
+					if (serialcontrol.Start(portName))
 					{
 						// "242401" is the probe frame. The flag checked right after it decides
 						// whether this port stays open.
@@ -451,7 +451,7 @@ namespace FENVITRO
 					if ( common.device.isConnectDevice ){
 						// The matching port name is kept so that the message below and later sends
 						// refer to it. All other ports are closed.
-						common.Comport.comPortName = Name;
+						common.Comport.comPortName = portName;
 						break;
 					}
 					else{

@@ -86,7 +86,7 @@ namespace FENVITRO
             /// MsgParsing's result. Returns 1 if the attempts run out or a non-timeout error
             /// occurs.
             /// </summary>
-            int receivcePacket(string packet)
+            int receivePacket(string packet)
             {
 
                 int SBSIZE = 32;
@@ -207,7 +207,6 @@ namespace FENVITRO
             /// </summary>
             public int MsgParsing(string packet)
             {
-                string cmd = "";
                 string sts = "";
                 int size;
                 int flag = 0;
@@ -231,13 +230,13 @@ namespace FENVITRO
                           
                         case 0x2:
                             {
-                                cmd = packet.Substring(6, 2);
+                                sts = packet.Substring(6, 2);
                                 string addr = packet.Substring(8, 8);
                                 // A header reply must echo the address held in LastAddress. Status
                                 // "01" accepts it and clears LastAddress; "00" returns 2.
                                 if (addr.Equals(common.LastAddress))
                                 {
-                                    switch (cmd)
+                                    switch (sts)
                                     {
                                         case "01":
                                             flag = 0;
@@ -261,10 +260,10 @@ namespace FENVITRO
                         case 0x3:
                             {
                                 sts = packet.Substring(6, 2);
-                                string addr = packet.Substring(8, 8);
+                                string sizeText = packet.Substring(8, 8);
                                 // The size is eight hex chars, e.g. "00000200" gives 512. Values
                                 // from "80000000" up parse as negative ints.
-                                size = int.Parse(addr,System.Globalization.NumberStyles.HexNumber);
+                                size = int.Parse(sizeText,System.Globalization.NumberStyles.HexNumber);
                                 if (size.Equals(common.LastSendSize))
                                 {
                                     switch (sts)
@@ -353,7 +352,7 @@ namespace FENVITRO
                             serialPort1.Write(sendBytes, 0, sendBytes.Length);
                         }
 
-                        return receivcePacket(msg);
+                        return receivePacket(msg);
                     }
                     catch(Exception e)
                     {
