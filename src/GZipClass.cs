@@ -48,7 +48,7 @@ namespace FENVITRO
 		/// </summary>
 		public static int ReadAllBytesFromStream(Stream stream, byte[] buffer)
 		{
-			// Use this method is used to read all bytes from a stream.
+			// Reads all bytes from a stream.
 			int offset = 0;
 			int totalCount = 0;
 			while (true)
