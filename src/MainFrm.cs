@@ -231,7 +231,7 @@ namespace FENVITRO
 
 		  	labelMemo.Text = errormsg;
 		  	common.LogSystemWrite(this.GetType().ToString(), errormsg + 
-		  	                      string.Format("[0x{0}] {1}steps", string.Format("{0:X}", common.LastAddress).PadLeft(8, '0'), common.LastPhase ) );
+		  	                      string.Format("[0x{0}] {1}steps", common.LastAddress.PadLeft(8, '0'), common.LastPhase ) );
 		  	System.Windows.Forms.MessageBox.Show(
 			    errormsg,
 			    DefineClass.PROGRAMNAME,
